@@ -1,0 +1,49 @@
+namespace AnimationOrTween
+{
+    /// <summary>
+    /// Play direction of a tween; Toggle flips the current direction.
+    /// </summary>
+    public enum Direction
+    {
+        Reverse = -1,
+        Toggle = 0,
+        Forward = 1,
+    }
+
+    /// <summary>
+    /// When to disable the object after a tween finishes, by direction.
+    /// </summary>
+    public enum DisableCondition
+    {
+        DisableAfterReverse = -1,
+        DoNotDisable = 0,
+        DisableAfterForward = 1,
+    }
+
+    public enum EnableCondition
+    {
+        DoNothing = 0,
+        EnableThenPlay = 1,
+    }
+
+    /// <summary>
+    /// The UI event that starts a tween; the True and False forms fire only on that state.
+    /// </summary>
+    public enum Trigger
+    {
+        OnClick = 0,
+        OnHover = 1,
+        OnPress = 2,
+        OnHoverTrue = 3,
+        OnHoverFalse = 4,
+        OnPressTrue = 5,
+        OnPressFalse = 6,
+        OnActivate = 7,
+        OnActivateTrue = 8,
+        OnActivateFalse = 9,
+        OnDoubleClick = 10,
+        OnSelect = 11,
+        OnSelectTrue = 12,
+        OnSelectFalse = 13,
+    }
+}
