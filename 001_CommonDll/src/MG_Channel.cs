@@ -84,6 +84,11 @@ namespace CommonDll
         /// 当乐
         /// </summary>
         DangLe = 15,
+
+        /// <summary>
+        /// QQ网页
+        /// </summary>
+        QQ_Wangye = 16,
     }
 
     /// <summary>
@@ -110,5 +115,7 @@ namespace CommonDll
         WindowsPhone,
 
         Web,
+
+        QQ_And_Wangye,
     }
 }

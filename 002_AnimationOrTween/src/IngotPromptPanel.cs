@@ -20,7 +20,7 @@ public class IngotPromptPanel : MonoBehaviour {
 
         // When not racing, the label text is replaced once at start; it is not updated if the
         // racing state changes later.
-        if (!GameData.isRacing)
+        if (!PlayerControl.playerControlInsta.isPlaying)
         {
             ingotUseLabel.text = "复活时消耗";
         }
@@ -43,13 +43,13 @@ public class IngotPromptPanel : MonoBehaviour {
 
     public void ShowPanel()
     {
-        MotoClientPeer.instance.HideMultPanels(this.gameObject);
+        MotoClientPeer.clientInsta.HideMultPanels();
         this.gameObject.SetActive(true);
     }
 
     public void HidePanel()
     {
-        MotoClientPeer.instance.ShowMultPanels(this.gameObject);
+        MotoClientPeer.clientInsta.ShowMultPanels();
         this.gameObject.SetActive(false);
     }
 

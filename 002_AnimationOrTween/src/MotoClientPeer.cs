@@ -14,6 +14,7 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
     public ChatPanel chatPanel;           //聊天框
     public TongGaoControl tongGaoControl; //通告控制
     public PromptPanel promptPanel;       //提示框
+    public string serverAddress = "127.0.0.1:5055"; //服务器地址
 
     string deviceUniqueIdentifier; //机器硬件Id
     DateTime lastConnectTime = DateTime.MinValue;    //上次连接时间
@@ -48,7 +49,7 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
         }
         // Stamped before connecting so that a delayed retry finds the 3 s window has passed.
         lastConnectTime = DateTime.Now; //记录下本次连接的时间
-        photonPeer.Connect("203.0.113.10:5055", "MotoServer"); //与服务器进行连接
+        photonPeer.Connect(serverAddress, "MotoServer"); //与服务器进行连接
         //连接5秒后，如果没有建立连接，则认为服务器无法连接。
         if (GameData.isInit)
         {
@@ -92,6 +93,10 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
 
     void OnGUI()
     {
+        if (resourceRequest != null && !resourceRequest.isDone)
+        {
+            loadProgress.RefreshProgress(resourceRequest.progress); //刷新加载进度
+        }
     }
 
 
@@ -128,10 +133,10 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
             case (byte)S2COperationCode.Version: //连接服务器后的版本控制返回
                 DoVersion((Dictionary<byte, object>)operationResponse.Parameters);
                 break;
-            case (byte)S2COperationCode.LogonSuccessed: //登陆成功的返回
+            case (byte)S2COperationCode.LogonSuccess: //登陆成功的返回
                 DoLogonSuccess((Dictionary<byte, object>)operationResponse.Parameters);
                 break;
-            case (byte)S2COperationCode.RegisterFailed:
+            case (byte)S2COperationCode.RegisterFail:
                 DoRegisterFail((Dictionary<byte, object>)operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.Config: //设置的返回
@@ -154,6 +159,9 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
                 break;
             case (byte)S2COperationCode.SystemText: //系统发送的消息返回
                 DoSystemText((Dictionary<byte, object>)operationResponse.Parameters);
+                break;
+            case (byte)S2COperationCode.ReviveSuccess: //复活成功的返回
+                DoReviveSuccess();
                 break;
         }
     }
@@ -302,6 +310,13 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
     {
         connectNetwork.gameObject.SetActive(false);
         PlayerControl.playerControlInsta.StartGame();
+    }
+
+    void DoReviveSuccess()
+    {
+        connectNetwork.gameObject.SetActive(false);
+        GameData.haveReviveCount++;
+        PlayerControl.playerControlInsta.StartGame(); //保留成绩继续比赛
     }
 
     void DoGameEnd(Dictionary<byte, object> data)

@@ -187,7 +187,7 @@ public class PlayerControl : MonoBehaviour {
     //send the start game message to the server
     public void SendStartGame()
     {
-        MotoClientPeer.clientInsta.SendData(CommonDll.C2SOperationCode.StartGame, null);
+        MotoClientPeer.clientInsta.SendData(CommonDll.C2SOperationCode.GameStart, null);
         MotoClientPeer.clientInsta.connectNetwork.ShowPanel("通讯中");
         GameData.gameCount = enGameCount.Start;
     }
@@ -201,7 +201,7 @@ public class PlayerControl : MonoBehaviour {
         }
         Dictionary<byte, object> dic = new Dictionary<byte, object>();
         dic.Add((byte)0, newNickName);
-        MotoClientPeer.clientInsta.SendData(CommonDll.C2SOperationCode.ChangeAccount, dic);
+        MotoClientPeer.clientInsta.SendData(CommonDll.C2SOperationCode.ChangeNickName, dic);
     }
     
     /// <summary>
@@ -220,6 +220,11 @@ public class PlayerControl : MonoBehaviour {
             EndGame();
         }
         InitGameScene();
+        //with revives left in a multiplayer game, the new scene offers the revive
+        if (GameData.haveReviveCount != GameData.reviveCount && !GameData.isAlone)
+        {
+            playerControlInsta.reviviePanel.ShowReviviePanel((int)GameData.GetCurrentRecord());
+        }
     }
     
     //init the game scene

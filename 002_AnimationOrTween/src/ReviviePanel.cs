@@ -39,7 +39,9 @@ public class ReviviePanel : MonoBehaviour {
 
     void OnOkButtonClick(Object obj)
     {
-
+        MotoClientPeer.clientInsta.SendData(CommonDll.C2SOperationCode.Revivie, null);
+        MotoClientPeer.clientInsta.connectNetwork.ShowPanel("通讯中");
+        gameObject.SetActive(false);
     }
 
     void OnCancelButtonClick(Object obj)
