@@ -136,16 +136,19 @@ namespace UnityEngine
             Start();
         }
 
-        // Start of the scripts shown since they were last looked at: at the frame's start for
-        // what the host's input showed, and at its end for what the frame showed, so that all a
-        // player sees between frames has started.
+        // Start of the scripts shown since they were last looked at, and of those that these
+        // Starts show: at the frame's start for what the host's input showed, and at its end for
+        // what the frame showed, so that all a player sees between frames has started.
         static MonoBehaviour[] Start()
         {
-            MonoBehaviour[] scripts = Scripts();
-            foreach (MonoBehaviour script in scripts.Where(s => !s.started))
+            MonoBehaviour[] scripts;
+            while ((scripts = Scripts()).Any(s => !s.started))
             {
-                script.started = true;
-                Call(script, "Start");
+                foreach (MonoBehaviour script in scripts.Where(s => !s.started))
+                {
+                    script.started = true;
+                    Call(script, "Start");
+                }
             }
             return scripts;
         }
