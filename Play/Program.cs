@@ -1,12 +1,23 @@
 // The start of the game: the client scene is loaded, frames run in real time, and the lines typed
 // at the console are carried out between frames. --server HOST:PORT points the client at a server
-// (127.0.0.1:5055 unless given).
+// (127.0.0.1:5055 unless given); --device ID stands for another machine's device id.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using UnityEngine;
 
-string server = args.Length > 1 && args[0] == "--server" ? args[1] : "127.0.0.1:5055";
+string server = "127.0.0.1:5055";
+for (int i = 0; i + 1 < args.Length; i += 2)
+{
+    if (args[i] == "--server")
+    {
+        server = args[i + 1];
+    }
+    else if (args[i] == "--device")
+    {
+        SystemInfo.deviceUniqueIdentifier = args[i + 1];
+    }
+}
 Host host = new Host(server);
 BlockingCollection<string> lines = new BlockingCollection<string>();
 new Thread(() =>

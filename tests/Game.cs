@@ -75,6 +75,13 @@ public sealed class Game : IDisposable
 
     public string LogOn() => Until("NickName: 玩家", "[StartButton]");
 
+    public string SinglePlay()
+    {
+        Until("SelectText: 无法连接服务器，是否进入单机模式？", "SelectRightText: 进入单机");
+        Do("click SelectRightButton");
+        return Until("[RunButton]", "TimeText: ");
+    }
+
     public string Race()
     {
         LogOn();

@@ -63,9 +63,7 @@ public class RaceTests
     public void SinglePlayEndsAndRunsAgain()
     {
         using Game game = new Game(null);
-        game.Until("SelectRightText: 进入单机");
-        game.Do("click SelectRightButton");
-        game.Until("[RunButton]");
+        game.SinglePlay();
         GameData.gameTimeCount = 2;
         game.Do("press RunButton");
         string screen = game.Until("[AgainButton]");
@@ -81,9 +79,7 @@ public class RaceTests
     public void TorqueRampsToCapAndBrakeWorksOnlyAboveFiveKmh()
     {
         using Game game = new Game(null);
-        game.Until("SelectRightText: 进入单机");
-        game.Do("click SelectRightButton");
-        game.Until("[RunButton]");
+        game.SinglePlay();
         GameData.gameTimeCount = 1000;
         MotorControl motor = Player.motorControl;
         game.Do("press StopButton");
@@ -119,9 +115,7 @@ public class RaceTests
     public void RevivePanelPositionBeatsTheFirstLowerRecord()
     {
         using Game game = new Game(null);
-        game.Until("SelectRightText: 进入单机");
-        game.Do("click SelectRightButton");
-        game.Until("[RunButton]");
+        game.SinglePlay();
         GameData.updatePositions = new[]
         {
             new Dictionary<byte, object> { { 0, "a" }, { 1, 1 }, { 2, 500 } },
@@ -137,9 +131,7 @@ public class RaceTests
     public void CameraCyclesViewsWithCAndWidensWithSpeed()
     {
         using Game game = new Game(null);
-        game.Until("SelectRightText: 进入单机");
-        game.Do("click SelectRightButton");
-        game.Until("[RunButton]");
+        game.SinglePlay();
         MotorCamera motorCamera = GameObject.Find("MainCamera").GetComponent<MotorCamera>();
         Player.motorControl.speed = 100;
         game.host.Frame();
@@ -161,9 +153,7 @@ public class RaceTests
     public void ResizeKeepsWidthOnTallScreens()
     {
         using Game game = new Game(null);
-        game.Until("SelectRightText: 进入单机");
-        game.Do("click SelectRightButton");
-        game.Until("[RunButton]");
+        game.SinglePlay();
         UIRoot uiRoot = GameObject.Find("UIRoot").GetComponent<UIRoot>();
         (Screen.width, Screen.height) = (960, 720);
         game.host.Frame();

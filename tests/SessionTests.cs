@@ -49,9 +49,8 @@ public class SessionTests
     public void WithoutServerSinglePlayRaces()
     {
         using Game game = new Game(null);
-        Assert.Contains("SelectLeftText: 重连网络", game.Until("SelectText: 无法连接服务器，是否进入单机模式？", "SelectRightText: 进入单机"));
-        game.Do("click SelectRightButton");
-        game.Until("[RunButton]", "TimeText: 60s");
+        Assert.Contains("SelectLeftText: 重连网络", game.Until("SelectText: 无法连接服务器"));
+        Assert.Contains("TimeText: 60s", game.SinglePlay());
         game.Do("press RunButton", "wait 2");
         Assert.True(GameData.isAlone);
         Assert.True(GameData.GetCurrentRecord() > 0);
