@@ -49,11 +49,13 @@ public class Host
             case "screen":
                 return Screen();
             case "click":
-                Find<UIEventListener>(name).onClick?.Invoke(Find<UIEventListener>(name).gameObject);
+                UIEventListener clicked = Find<UIEventListener>(name);
+                clicked.onClick?.Invoke(clicked.gameObject);
                 return string.Empty;
             case "press":
             case "release":
-                Find<UIEventListener>(name).onPress?.Invoke(Find<UIEventListener>(name).gameObject, words[0] == "press");
+                UIEventListener pressed = Find<UIEventListener>(name);
+                pressed.onPress?.Invoke(pressed.gameObject, words[0] == "press");
                 return string.Empty;
             case "type":
                 Find<UILabel>(name).text = words.Length > 2 ? words[2] : string.Empty;
