@@ -10,7 +10,7 @@ using UnityEngine;
 public class Host
 {
     // In real time frames follow the clock; otherwise each frame is 1/30 s of game time after a
-    // millisecond's pause, so that a test's waits go fast while the network still answers.
+    // pause of 2 ms, so that a test's waits go fast while the network still answers.
     public bool realTime = true;
     public bool quit;
     readonly Stopwatch clock = Stopwatch.StartNew();
@@ -29,7 +29,7 @@ public class Host
         float seconds = realTime ? (float)(now - lastFrame) : 1 / 30f;
         PlayerHost.Frame(seconds);
         lastFrame = now;
-        Thread.Sleep(realTime ? 16 : 1);
+        Thread.Sleep(realTime ? 16 : 2);
         return seconds;
     }
 

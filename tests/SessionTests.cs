@@ -93,7 +93,7 @@ public class SessionTests
         game.Until("SelectText: 无法连接服务器");
         game.Do("click SelectLeftButton");
         game.Until(() => refusing.Pending());
-        Assert.InRange(sinceFirst.Elapsed.TotalSeconds, 2.8, 4);
+        Assert.InRange(sinceFirst.Elapsed.TotalSeconds, 2.8, 5);
         refusing.Stop();
     }
 
