@@ -46,8 +46,6 @@ namespace ExitGames.Client.Photon
 
     public class EventData
     {
-        public byte Code;
-        public Dictionary<byte, object> Parameters;
     }
 
     public interface IPhotonPeerListener

@@ -285,8 +285,8 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static int level;
-
-        public static void SetQualityLevel(int index) => level = index;
+        public static void SetQualityLevel(int index)
+        {
+        }
     }
 }
