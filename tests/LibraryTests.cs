@@ -23,6 +23,7 @@ public class LibraryTests
         string secret = CommonFunction.EnCrypt("moto 1234", "key");
         Assert.Matches("^[0-9]+$", secret);
         Assert.Equal("moto 1234", CommonFunction.DeCrypt(secret, "key"));
+        Assert.Equal("玩家", CommonFunction.DeCrypt(CommonFunction.EnCrypt("玩家", "key"), "key"));
         Assert.Equal(string.Empty, CommonFunction.DeCrypt("1234", "key"));
         Assert.Equal("moto", CommonFunction.GameCtrol2(1, CommonFunction.GameCtrol2(0, "moto", "k"), "k"));
         Assert.Equal("moto", CommonFunction.GameCtrol2(2, "moto", "k"));
@@ -50,6 +51,7 @@ public class LibraryTests
     public void CommonMethodEnCryptGetIdAndDigits()
     {
         Assert.Equal("order 7", CommonMethod.DeCrypt(CommonMethod.EnCrypt("order 7")));
+        Assert.Equal("玩家", CommonMethod.DeCrypt(CommonMethod.EnCrypt("玩家")));
         Assert.Equal(string.Empty, CommonMethod.DeCrypt("12"));
         string id = CommonMethod.GetID();
         Assert.StartsWith(DateTime.Now.Year.ToString(), id);

@@ -96,8 +96,28 @@ public class PanelTests
         game.Until("SelectText: 第二个", "SelectLeftText: 好");
         game.Do("click SelectRightButton");
         game.Until("SelectText: 是否退出游戏？", "SelectLeftText: 确定");
+        Assert.DoesNotContain("[ChatButton]", game.Screen);
         game.Do("key Escape", "wait 0.1", "click SelectRightButton");
         game.Until(() => !game.Screen.Contains("SelectText"));
         Assert.False(PlayerHost.quitRequested);
+    }
+
+    [Fact]
+    public void DialogOpenedByACallbackStaysAndKeepsItsOwnCallback()
+    {
+        using Game game = new Game();
+        game.LogOn();
+        bool answered = false;
+        MotoClientPeer.clientInsta.selectPanel.ShowSelect("第一个", () => MotoClientPeer.clientInsta.selectPanel.ShowSelect("第二个", null, null), null);
+        game.Do("wait 0.1", "click SelectLeftButton");
+        game.Until("SelectText: 第二个");
+        game.Do("click SelectRightButton");
+        game.Until(() => !game.Screen.Contains("SelectText"));
+
+        MotoClientPeer.clientInsta.promptPanel.ShowPrompt("第一个", () => MotoClientPeer.clientInsta.promptPanel.ShowPrompt("第二个", () => answered = true));
+        game.Do("wait 0.1", "click PromptCommitButton");
+        game.Until("PromptText: 第二个");
+        game.Do("click PromptCommitButton");
+        Assert.True(answered);
     }
 }

@@ -68,15 +68,14 @@ namespace CommonDll
         #endregion
         #region  加密
 
-        private static string XOR( string strSource, string key)
+        private static byte[] XOR( byte[] source_byte, string key)
 		 {
 		      byte[] key_byte = Encoding.Unicode.GetBytes(key);
-			byte[] source_byte =Encoding.Default.GetBytes(strSource);
 			for (int i = 0; i < source_byte.Length; i++)
 			{
 		           source_byte[i] = (byte)(source_byte[i] ^ key_byte[i % key_byte.Length]);
 				}
-			return Encoding.Default.GetString(source_byte);
+			return source_byte;
 		}
 
 
@@ -84,8 +83,7 @@ namespace CommonDll
 		public static string EnCrypt( string strSource, string key)
 		{
 
-			string strNewSource = XOR(strSource, key);
-			byte[] bt = Encoding.Default.GetBytes(strNewSource);
+			byte[] bt = XOR(Encoding.Default.GetBytes(strSource), key);
 			string result = string.Empty;
 			foreach (byte b in bt)
 			{
@@ -107,8 +105,7 @@ namespace CommonDll
 				{
 					bytStrDest[j] = Convert.ToByte(strDest.Substring(j * 3, 3));
 				}
-				string str = Encoding.Default.GetString(bytStrDest);
-				str = XOR(str, key);
+				string str = Encoding.Default.GetString(XOR(bytStrDest, key));
 				return str;
 			}
 			return string.Empty;

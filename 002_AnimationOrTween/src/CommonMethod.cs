@@ -104,8 +104,7 @@ public class CommonMethod
 	/// <returns></returns>
 	public static string EnCrypt(string temp)
 	{
-		string str1 = XOR(temp);
-		byte[] sor = Encoding.Default.GetBytes(str1);
+		byte[] sor = XOR(Encoding.Default.GetBytes(temp));
 
 		string result =string.Empty ;
 		foreach (byte s in sor)
@@ -129,10 +128,8 @@ public class CommonMethod
 			sor[j] = Convert.ToByte(temp.Substring(j*3,3));
 		}
 		
-		string str0 = Encoding.Default.GetString(sor);
-		
 		// XOR with the same key is its own inverse, so this undoes EnCrypt's XOR.
-		str0 = XOR(str0);
+		string str0 = Encoding.Default.GetString(XOR(sor));
 
 		return str0;	
 	}
@@ -140,17 +137,16 @@ public class CommonMethod
 	/// <summary>
     /// 异或函数
     /// </summary>
-    /// <param name="source">要处理的字符串</param>
+    /// <param name="mMsgBytes">要处理的字节</param>
     /// <returns></returns>
-	private static string XOR(string source)
+	private static byte[] XOR(byte[] mMsgBytes)
 	{
 		byte[] mPasswordBytes = Encoding.Unicode.GetBytes(encryptKey);
-		byte[] mMsgBytes = Encoding.Default.GetBytes(source);
 		for (int i = 0; i < mMsgBytes.Length; i++)
 		{
 		    mMsgBytes[i] = (byte)(mMsgBytes[i] ^ mPasswordBytes[i % mPasswordBytes.Length]);
 		}
-		return Encoding.Default.GetString(mMsgBytes);
+		return mMsgBytes;
 	}
 
 	public static char[] NumberToSingleChar(float number)

@@ -64,7 +64,7 @@ public class GamePositionPanel : MonoBehaviour {
         }   
     }
 
-    private void OnShowButtonClick(UnityEngine.Object obj)      //显示时的方法：高度从0变成1
+    public void OnShowButtonClick(UnityEngine.Object obj)      //显示时的方法：高度从0变成1
     {
         ShowPositions(GameData.updatePositions);                //按下显示按钮的时候会更新一次数据
         isPanelShow = true;
@@ -75,7 +75,7 @@ public class GamePositionPanel : MonoBehaviour {
 
         MotoClientPeer.clientInsta.HideMultPanels();      //让血条面板隐藏起来
     }
-    private void OnHideButtonClick(UnityEngine.Object obj)
+    public void OnHideButtonClick(UnityEngine.Object obj)
     {
         isPanelShow = false;
         changeTime = System.DateTime.Now;

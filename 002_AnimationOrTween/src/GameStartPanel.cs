@@ -24,7 +24,7 @@ public class GameStartPanel : MonoBehaviour
     /// <summary>
     /// Hides itself right after sending; the server reply drives what shows next.
     /// </summary>
-    void OnStartButtonClick(Object obj)
+    public void OnStartButtonClick(Object obj)
     {
         PlayerControl.playerControlInsta.SendStartGame();
         gameObject.SetActive(false);

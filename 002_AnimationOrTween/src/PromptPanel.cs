@@ -29,8 +29,8 @@ public class PromptPanel : MonoBehaviour {
     }
 
     /// <summary>
-    /// The callback runs once and is cleared, so a later prompt without one cannot fire a stale
-    /// callback.
+    /// The callback is cleared before it runs, so a later prompt without one cannot fire a stale
+    /// callback, and a prompt that the callback opens keeps its own.
     /// </summary>
     void OnCommitButtonClick(Object obj)
     {
@@ -38,8 +38,9 @@ public class PromptPanel : MonoBehaviour {
         MotoClientPeer.clientInsta.ShowMultPanels();
         if (callBack != null)
         {
-            callBack();
+            delSelectCallBack tempCallBack = callBack;
             callBack = null;
+            tempCallBack();
         }
     }
 }

@@ -22,28 +22,38 @@ public class SelectPanel : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Restores time before the callback, since ShowSelect froze it with timeScale 0.
+    /// Restores time before the callback, since ShowSelect froze it with timeScale 0. The dialog is
+    /// answered before the callback runs, so a dialog the callback opens stays; the other panels
+    /// come back only when no dialog is left.
     /// </summary>
     void OnLeftButtonClick(Object obj)
     {
         Time.timeScale = 1;
-        if (currentSelectInfo.leftCallBack != null)
-        {
-            currentSelectInfo.leftCallBack();
-        }
+        delSelectCallBack leftCallBack = currentSelectInfo.leftCallBack;
         HideSelect();
-        MotoClientPeer.clientInsta.ShowMultPanels();
+        if (leftCallBack != null)
+        {
+            leftCallBack();
+        }
+        if (currentSelectInfo == null)
+        {
+            MotoClientPeer.clientInsta.ShowMultPanels();
+        }
     }
 
     void OnRightButtonClick(Object obj)
     {
         Time.timeScale = 1;
-        if (currentSelectInfo.rightCallBack != null)
-        {
-            currentSelectInfo.rightCallBack();
-        }
+        delSelectCallBack rightCallBack = currentSelectInfo.rightCallBack;
         HideSelect();
-        MotoClientPeer.clientInsta.ShowMultPanels();
+        if (rightCallBack != null)
+        {
+            rightCallBack();
+        }
+        if (currentSelectInfo == null)
+        {
+            MotoClientPeer.clientInsta.ShowMultPanels();
+        }
     }
 
     //show the select panel 
@@ -77,7 +87,7 @@ public class SelectPanel : MonoBehaviour {
         if (currentSelectInfo.proSelectInfo != null)
         {
             clSelectInfo tempSelectInfo = currentSelectInfo.proSelectInfo;
-            currentSelectInfo = null;
+            currentSelectInfo = tempSelectInfo;
             ShowSelect(tempSelectInfo.selectText, tempSelectInfo.leftCallBack, tempSelectInfo.rightCallBack, tempSelectInfo.leftButtonText, tempSelectInfo.rightButtonText);
         }
         else

@@ -91,10 +91,13 @@ public class UmengControl
 
         if (InitOnlineConfig())
         {
-            // Fails if the remote config names a type with no data added, yet curAdType stays set,
-            // so later calls return true.
+            // Fails if the remote config names a type with no data added, and clears curAdType so
+            // that later calls try again.
             if (!adData.ContainsKey(curAdType))
+            {
+                curAdType = enADType.NULL;
                 return false;
+            }
 
             foreach (var ad in adData)
             {
