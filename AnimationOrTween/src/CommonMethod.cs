@@ -75,9 +75,7 @@ public class CommonMethod
 			per[max-i]= (float)System.Math.Pow(i,weight) / total;
 		}
 
-		int ti = RandomHit(per) + min;
-
-		return ti;
+		return RandomHit(per) + min;
 	}
 
 	/// <summary>
@@ -113,7 +111,7 @@ public class CommonMethod
 			result +=string.Format("{0:D3}",s);
 		}
 
-		return result.ToString();
+		return result;
 	}
 
 	public static string DeCrypt(string temp)
@@ -129,9 +127,7 @@ public class CommonMethod
 		}
 		
 		// XOR with the same key is its own inverse, so this undoes EnCrypt's XOR.
-		string str0 = Encoding.Default.GetString(XOR(sor));
-
-		return str0;	
+		return Encoding.Default.GetString(XOR(sor));
 	}
 	
 	/// <summary>

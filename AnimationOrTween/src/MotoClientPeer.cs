@@ -131,34 +131,34 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
         switch (operationResponse.OperationCode) //匹配服务器返回的操作码
         {
             case (byte)S2COperationCode.Version: //连接服务器后的版本控制返回
-                DoVersion((Dictionary<byte, object>)operationResponse.Parameters);
+                DoVersion(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.LogonSuccess: //登陆成功的返回
-                DoLogonSuccess((Dictionary<byte, object>)operationResponse.Parameters);
+                DoLogonSuccess(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.RegisterFail:
-                DoRegisterFail((Dictionary<byte, object>)operationResponse.Parameters);
+                DoRegisterFail(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.Config: //设置的返回
-                DoConfig((Dictionary<byte, object>)operationResponse.Parameters);
+                DoConfig(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.GameStart:  //开始比赛返回
-                DoGameStart((Dictionary<byte, object>)operationResponse.Parameters);
+                DoGameStart(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.GameEnd:    //比赛结束返回
-                DoGameEnd((Dictionary<byte, object>)operationResponse.Parameters);
+                DoGameEnd(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.UpdatePosition: //名次发生变化的返回
-                DoUpdatePosition((Dictionary<byte, object>)operationResponse.Parameters);
+                DoUpdatePosition(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.Chat: //聊天信息的返回
-                DoChat((Dictionary<byte, object>)operationResponse.Parameters);
+                DoChat(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.ChangeNickNameResult: //修改昵称的返回
-                DoChangeNickNameResult((Dictionary<byte, object>)operationResponse.Parameters);
+                DoChangeNickNameResult(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.SystemText: //系统发送的消息返回
-                DoSystemText((Dictionary<byte, object>)operationResponse.Parameters);
+                DoSystemText(operationResponse.Parameters);
                 break;
             case (byte)S2COperationCode.ReviveSuccess: //复活成功的返回
                 DoReviveSuccess();
@@ -377,8 +377,7 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
 
 	void DoSystemText(Dictionary<byte, object> data)
 	{
-		string str = (string)data[(byte)0];
-        chatPanel.AddSystemText(str, true);
+        chatPanel.AddSystemText((string)data[(byte)0], true);
 	}
 
     //执行状态改变函数

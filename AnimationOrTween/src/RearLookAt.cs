@@ -9,7 +9,6 @@ public class RearLookAt : MonoBehaviour {
         // Pointing from the target to this object makes the forward axis face away from the
         // target; matching positions give a zero vector.
         Vector3 forwardTarget = transform.localPosition - target.localPosition;
-        Quaternion m_rotation = Quaternion.LookRotation(forwardTarget);
-        transform.localRotation = m_rotation;
+        transform.localRotation = Quaternion.LookRotation(forwardTarget);
     }
 }

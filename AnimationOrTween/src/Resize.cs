@@ -53,8 +53,7 @@ public class Resize : MonoBehaviour
         // converts back to a full angle in degrees.
         float tanValue = (manualWidth * Screen.height) / ((float)Screen.width * manualHeight);
         float currentFOVhalfInRadius = Mathf.Tan((3.1415926f * currentFOV / 2) / 180);
-        float temp = currentFOVhalfInRadius * tanValue;
-        float  desFov = Mathf.Atan(temp) * 180 / 3.1415926f * 2;
+        float desFov = Mathf.Atan(currentFOVhalfInRadius * tanValue) * 180 / 3.1415926f * 2;
         if (uiCameras != null)
         {
             foreach (var c in uiCameras)
@@ -64,6 +63,6 @@ public class Resize : MonoBehaviour
                     c.fieldOfView = desFov;
             }
         }
-#endregion
     }
+    #endregion
 }

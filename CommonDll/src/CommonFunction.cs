@@ -13,8 +13,7 @@ namespace CommonDll
         public static int RandomInt(int min, int max)
         {
             System.Random rand = new System.Random(Guid.NewGuid().GetHashCode());
-            int n = rand.Next(min, max);
-            return n;
+            return rand.Next(min, max);
         }
         //判定是否随机命中给定概率(1.00f = 100% )
         public static bool RandomHit(float rate)
@@ -61,8 +60,7 @@ namespace CommonDll
             }
 
             //执行一次RandomHit,取得命中的等级下标
-            int nHitIndex = RandomHit(dRates) + min;
-            return nHitIndex;
+            return RandomHit(dRates) + min;
 
         }
         #endregion
@@ -105,8 +103,7 @@ namespace CommonDll
 				{
 					bytStrDest[j] = Convert.ToByte(strDest.Substring(j * 3, 3));
 				}
-				string str = Encoding.Default.GetString(XOR(bytStrDest, key));
-				return str;
+				return Encoding.Default.GetString(XOR(bytStrDest, key));
 			}
 			return string.Empty;
 		}
