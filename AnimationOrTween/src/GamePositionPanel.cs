@@ -94,11 +94,10 @@ public class GamePositionPanel : MonoBehaviour {
         //更新信息
         foreach (Dictionary<byte,object> data in updatePositions)
         {
-            // Keys 1, 0, 2 hold rank, nickname and record; rank is 1-based and must not exceed
-            // positionList.Count.
-            int rank = (int)data[(byte)1];
-            string nickName = (string)data[(byte)0];
-            int record = (int)data[(byte)2];
+            // The rank is 1-based and must not exceed positionList.Count.
+            int rank = (int)data[(byte)CommonDll.S2CUpdatePosition.position];
+            string nickName = (string)data[(byte)CommonDll.S2CUpdatePosition.nickName];
+            int record = (int)data[(byte)CommonDll.S2CUpdatePosition.record];
 
             positionList[rank - 1].nickName.text = nickName;
             positionList[rank - 1].record.text = record.ToString();

@@ -170,11 +170,11 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
     {
         // Unboxing needs the exact boxed type, so each cast must match what the server sends or it
         // throws InvalidCastException.
-        int mV1 = (int)data[(byte)0];
-        int mV2 = (int)data[(byte)1];
-        int mShenheV1 = (int)data[(byte)2];
-        int mShenheV2 = (int)data[(byte)3];
-        string mDownUrl = (string)data[(byte)4];
+        int mV1 = (int)data[(byte)S2CVersion.onlineMajorNo];
+        int mV2 = (int)data[(byte)S2CVersion.onlineMinorNo];
+        int mShenheV1 = (int)data[(byte)S2CVersion.examineMajorNo];
+        int mShenheV2 = (int)data[(byte)S2CVersion.examineMinorNo];
+        string mDownUrl = (string)data[(byte)S2CVersion.downUrl];
         // The update prompt appears only when both pairs differ from 1.0. If either pair equals
         // 1.0, logon goes ahead. For example, a server sending 2,0 and 1,0 logs in with isExamine
         // set.
@@ -198,7 +198,7 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
         }
 
         Dictionary<byte, object> data2 = new Dictionary<byte, object>();
-        data2.Add((byte)0, deviceUniqueIdentifier);
+        data2.Add((byte)C2SLogon.account, deviceUniqueIdentifier);
         SendData(C2SOperationCode.Logon, data2);
     }
 
@@ -212,12 +212,12 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
     void DoLogonSuccess(Dictionary<byte, object> data)
     {
         Debug.Log("登陆成功！");
-        GameData.nickName = (string)data[(byte)1];
-        GameData.account = (string)data[(byte)0];
-        GameData.bestRecord = (int)data[(byte)2];
-        GameData.gamePosition = (int)data[(byte)3];
+        GameData.nickName = (string)data[(byte)S2CLogonSuccess.nickName];
+        GameData.account = (string)data[(byte)S2CLogonSuccess.account];
+        GameData.bestRecord = (int)data[(byte)S2CLogonSuccess.bestRecord];
+        GameData.gamePosition = (int)data[(byte)S2CLogonSuccess.gamePosition];
 
-        bool IsPlaying = (bool)data[(byte)4];
+        bool IsPlaying = (bool)data[(byte)S2CLogonSuccess.isPlay];
         GameData.isPlaySound = (bool)data[(byte)5];
 
         // The scene prefab is instantiated only if none exists, so a reconnect reuses the scene
@@ -297,7 +297,7 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
 
     void DoConfig(Dictionary<byte, object> data)
     {
-        GameData.gameTimeCount = (int)data[(byte)0];
+        GameData.gameTimeCount = (int)data[(byte)S2CConfig.gameTimeCount];
         // Sent as a byte, not an int.
         GameData.reviveCount = (byte)data[(byte)1];
         if (GameData.isExamine)
@@ -351,8 +351,8 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
 
     void DoChat(Dictionary<byte, object> data)
     {
-        string nickName=(string)data[(byte)0];
-        string chatStr=(string)data[(byte)1];
+        string nickName=(string)data[(byte)S2CChat.nickName];
+        string chatStr=(string)data[(byte)S2CChat.text];
 		chatStr = SensitiveWords.CheckSensitiveWords(chatStr);//过滤屏蔽词
 
         chatPanel.AddChatText(nickName, chatStr);
@@ -361,7 +361,7 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
     void DoChangeNickNameResult(Dictionary<byte, object> data)
     {
         // The value is unboxed as byte first, then converted to the enum.
-        enChangeNickNameResult result = (enChangeNickNameResult)(byte)data[(byte)0];
+        enChangeNickNameResult result = (enChangeNickNameResult)(byte)data[(byte)S2CChangeNickNameResult.result];
         Debug.Log("收到修改昵称反馈，result=" + result);
         switch (result)
         {
@@ -377,7 +377,7 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
 
 	void DoSystemText(Dictionary<byte, object> data)
 	{
-        chatPanel.AddSystemText((string)data[(byte)0], true);
+        chatPanel.AddSystemText((string)data[(byte)S2CSystemText.systemText], true);
 	}
 
     //执行状态改变函数
@@ -399,12 +399,11 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
         Debug.Log("与服务器连接成功！");
         Dictionary<byte, object> data = new Dictionary<byte, object>();
 
-        data.Add((byte)0, enPlatform.QQ_And_Wangye);   //进行版本控制的机型信息
-        data.Add((byte)1, enChannel.QQ_Wangye);
-        // Keys 2 and 3 send 1 and 0, the same pair DoVersion compares the server's numbers
-        // against.
-        data.Add((byte)2, 1);
-        data.Add((byte)3, 0);            //手机标识
+        data.Add((byte)C2SVersion.platform, enPlatform.QQ_And_Wangye);   //进行版本控制的机型信息
+        data.Add((byte)C2SVersion.channel, enChannel.QQ_Wangye);
+        // The version sent is 1.0, the same pair DoVersion compares the server's numbers against.
+        data.Add((byte)C2SVersion.majorNo, 1);
+        data.Add((byte)C2SVersion.minorNo, 0);            //手机标识
 
         SendData(C2SOperationCode.Version, data); //发送消息到服务器，进行版本验证
     }

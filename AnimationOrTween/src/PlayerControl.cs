@@ -195,12 +195,12 @@ public class PlayerControl : MonoBehaviour {
     //change the nick name
     public void ChangeNickName(string newNickName)
     {
-        if (newNickName.Length > 20)
+        if (newNickName.Length > CommonDll.CommonDefine.NickNameLen)
         {
             return;
         }
         Dictionary<byte, object> dic = new Dictionary<byte, object>();
-        dic.Add((byte)0, newNickName);
+        dic.Add((byte)CommonDll.C2SChangeNickName.NewNickName, newNickName);
         MotoClientPeer.clientInsta.SendData(CommonDll.C2SOperationCode.ChangeNickName, dic);
     }
     

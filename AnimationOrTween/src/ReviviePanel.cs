@@ -79,16 +79,15 @@ public class ReviviePanel : MonoBehaviour {
 
     /// <summary>
     /// Returns the best (lowest) position among entries whose record this one beats, or
-    /// int.MaxValue if it beats none. Each entry holds the position under key 1 and the record
-    /// under key 2.
+    /// int.MaxValue if it beats none.
     /// </summary>
     int GetCurrentPosition(int _record)
     {
         int position = int.MaxValue;
         foreach (Dictionary<byte, object> item in GameData.updatePositions)
         {
-            int tempPosition = (int)item[(byte)1];
-            int tempRecord = (int)item[(byte)2];
+            int tempPosition = (int)item[(byte)CommonDll.S2CUpdatePosition.position];
+            int tempRecord = (int)item[(byte)CommonDll.S2CUpdatePosition.record];
             if (_record > tempRecord)
             {
                 if (position > tempPosition)

@@ -43,7 +43,7 @@ public class SettingPanel : MonoBehaviour {
     void SendChangeSound()
     {
         Dictionary<byte, object> dic = new Dictionary<byte, object>();
-        dic.Add((byte)0, GameData.isPlaySound);
+        dic.Add((byte)CommonDll.C2SChangeSound.isPlay, GameData.isPlaySound);
         MotoClientPeer.clientInsta.SendData(CommonDll.C2SOperationCode.ChangeSound, dic);
     }
 
