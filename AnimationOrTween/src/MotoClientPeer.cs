@@ -170,25 +170,25 @@ public class MotoClientPeer : MonoBehaviour, IPhotonPeerListener {
     {
         // Unboxing needs the exact boxed type, so each cast must match what the server sends or it
         // throws InvalidCastException.
-        int mV1 = (int)data[(byte)S2CVersion.onlineMajorNo];
-        int mV2 = (int)data[(byte)S2CVersion.onlineMinorNo];
-        int mShenheV1 = (int)data[(byte)S2CVersion.examineMajorNo];
-        int mShenheV2 = (int)data[(byte)S2CVersion.examineMinorNo];
-        string mDownUrl = (string)data[(byte)S2CVersion.downUrl];
+        int onlineMajorNo = (int)data[(byte)S2CVersion.onlineMajorNo];
+        int onlineMinorNo = (int)data[(byte)S2CVersion.onlineMinorNo];
+        int examineMajorNo = (int)data[(byte)S2CVersion.examineMajorNo];
+        int examineMinorNo = (int)data[(byte)S2CVersion.examineMinorNo];
+        string downUrl = (string)data[(byte)S2CVersion.downUrl];
         // The update prompt appears only when both pairs differ from 1.0. If either pair equals
         // 1.0, logon goes ahead. For example, a server sending 2,0 and 1,0 logs in with isExamine
         // set.
-        if ((mV1 != 1 || mV2 != 0) &&   //服务器返回的游戏实际版本号
-            (mShenheV1 != 1 || mShenheV2 != 0)) //服务器返回的游戏审核版本号
+        if ((onlineMajorNo != 1 || onlineMinorNo != 0) &&   //服务器返回的游戏实际版本号
+            (examineMajorNo != 1 || examineMinorNo != 0)) //服务器返回的游戏审核版本号
         {
-            GameData.downUrl = mDownUrl;
+            GameData.downUrl = downUrl;
             selectPanel.ShowSelect("游戏有更新，更新后你将体验更多的游戏内容，是否立即更新？",
                 OnAloneOkButton, CommoitUpdate, "进入单机", "我要更新");
             return;
         }
 
         // isExamine makes DoConfig force reviveCount to 0.
-        if (mShenheV1 == 1 && mShenheV2 == 0)
+        if (examineMajorNo == 1 && examineMinorNo == 0)
         {
             GameData.isExamine = true;
         }
