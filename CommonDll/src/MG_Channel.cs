@@ -104,7 +104,7 @@ namespace CommonDll
         Android = 1,
 
         /// <summary>
-        /// IOS and the members after it take implicit values 2, 3, 4 and 5, so inserting or
+        /// IOS and the members after it take implicit values 2, 3, 4, 5 and 6, so inserting or
         /// reordering a member renumbers every later one, and client and server must be built with
         /// the same list.
         /// </summary>
